@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Polygon2D.Utils;
 using UnityEngine;
 using UnityEngine.Events;
 using ClipperLib;
@@ -84,13 +83,13 @@ public class IslandBuilder : MonoBehaviour {
     }
 
     /// <summary>
-    /// PointInPolygon returns 1 inside, 0 on the boundary and -1 outside.
+    /// PointInPolygon returns 1 inside, 0 outside and -1 on the boundary.
     /// </summary>
     void TryToInsertVertex(IntPoint vertex) {
         var islandPath = island.Path;
 
         var ins = Clipper.PointInPolygon(vertex, islandPath);
-        // Outside points are ignored entirely and never added to the trail.
+        // Boundary points are ignored entirely and never added to the trail.
         if(ins == -1) return;
         // Check for minimum distance.
         if (path.Count > 0 && Clipper.DistanceSqrd(path.Last(), vertex) < MinVertexDistanceSqrd) {
@@ -102,8 +101,8 @@ public class IslandBuilder : MonoBehaviour {
             return;
         }
 
-        // With one point, the trail's anchor moves with the player while they stay inside. A
-        // boundary point starts the trail.
+        // With one point, the trail's anchor moves with the player while they stay inside. An
+        // outside point starts the trail.
         if (path.Count == 1) {
             if (ins == 1) {
                 path.Add(vertex);
