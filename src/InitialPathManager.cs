@@ -30,9 +30,9 @@ public class InitialPathManager : MonoBehaviour {
             else debugId--;
             Debug.Log("PATH NUMBER = " + debugId);
 
-            // GetInitialPaths is zero-based, so path number N from the log is file N+1. J below
-            // zero or L past the last file indexes out of range.
-            var path = GetInitialPaths()[debugId];
+            // Files are numbered from 1 and GetInitialPaths is zero-based, so path number N is at
+            // N - 1. J below 1 or L past the last file indexes out of range.
+            var path = GetInitialPaths()[debugId - 1];
             Island.Main.Path = path;
         }
     }
@@ -47,9 +47,7 @@ public class InitialPathManager : MonoBehaviour {
         int availableInt = 0;
         do {
             availableInt++;
-            // The checked path is the file path with another "/N.json" appended, so it names a
-            // file inside a folder called "N.json".
-            path = GetSavePath(availableInt) + "/" + availableInt + ".json";
+            path = GetSavePath(availableInt);
         } while (File.Exists(path));
 
         return path;
