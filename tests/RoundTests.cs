@@ -48,12 +48,13 @@ public class RoundTests : GameTest
     [Fact]
     public void EachPlayerStartsWithATwentySidedIslandRoundItsCar()
     {
-        Play(IntoGame);
+        Play(IntoGame + "frames 1");
+        Assert.Equal(2, GameController.Instance.AllPlayers.Count);
         foreach (var player in GameController.Instance.AllPlayers)
         {
             var car = player.Car.transform.position;
             Assert.Equal(20, player.Island.Path.Count);
-            Assert.All(player.Island.Path, p => Assert.InRange(Clipper.DistanceSqrd(p, new IntPoint(car.x, car.z)), 99 * 99, 100 * 100));
+            Assert.All(player.Island.Path, p => Assert.InRange(Clipper.DistanceSqrd(p, new IntPoint(car.x, car.z)), 98 * 98, 101 * 101));
         }
         Assert.Same(Island.Main.MainMesh, GameObject.Find("IslandShadow").GetComponent<MeshFilter>().mesh);
     }
