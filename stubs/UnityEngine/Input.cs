@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Space, A, D, J, L, R, LeftArrow, RightArrow, Mouse0 }
+    public enum KeyCode { Space, A, D, J, L, R, LeftArrow, RightArrow, Mouse0 }
 
     public static class Input
     {
