@@ -36,7 +36,7 @@ public class MainPlayerController : PlayerController
         base.Awake();
         Instance = this;
         Main = this;
-        Island.onGrow.AddListener(OnIslandGrow);
+        Island.onGrow.AddListener(RaiseBestFillPercent);
     }
 
     protected override void Start()
@@ -47,8 +47,9 @@ public class MainPlayerController : PlayerController
         Island.MainColor = theme.color;
     }
 
-    void OnIslandGrow(Island island)
+    void RaiseBestFillPercent(Island island)
     {
-        if (FillPercent > BestFillPercent) BestFillPercent = FillPercent;
+        var fillPercent = FillPercent;
+        if (fillPercent > BestFillPercent) BestFillPercent = fillPercent;
     }
 }
