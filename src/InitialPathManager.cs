@@ -37,7 +37,7 @@ public class InitialPathManager : MonoBehaviour {
         }
     }
 
-    string GetSavePath(int number) => Application.dataPath + "/Assets/Resources/InitialPaths/" + number + ".json";
+    string GetSavePath(int number) => Application.dataPath + "/Resources/InitialPaths/" + number + ".json";
 
     /// <summary>
     /// Returns the first number whose file does not exist yet, starting at 1.

@@ -122,8 +122,8 @@ public class Island : MonoBehaviour {
         if (result.Count == 1) {
             Path = result[0];
         }
-        else if (builder.path.Count > 0){
-            var resultForPlayer = result.Find(x => Clipper.PointInPolygon(builder.path.First(), x) != 0);
+        else {
+            var resultForPlayer = result.Find(x => builder.path.Count > 0 && Clipper.PointInPolygon(builder.path.First(), x) != 0);
             if (resultForPlayer == null) {
                 Debug.Log("No solutions contains player exit point. Player will be considered dead.");
                 return false;

@@ -46,10 +46,10 @@ public class IslandBuilder : MonoBehaviour {
     public bool IsBuildingPath => firstIntersection != null;
 
     public void Restart() {
-        // Keeps the first trail point as the new start. This throws if the path is empty.
-        var firstPath = path.First();
+        // Keeps the first trail point, if there is one, as the new start.
+        var firstPath = path.Take(1).ToList();
         path.Clear();
-        path.Add(firstPath);
+        path.AddRange(firstPath);
         CaptureMovement();
         firstIntersection = null;
         lastIntersection = null;
@@ -124,10 +124,10 @@ public class IslandBuilder : MonoBehaviour {
         CheckIntersectsOther();
         if(ins != -1) path.Add(vertex);
 
-        // Self-intersection and closing can both happen on the same point. The path is closed even
-        // when finished was already set.
+        // Self-intersection and closing can both happen on the same point. A trail that crosses
+        // itself is not closed.
         FinishIfIntersectsSelf();
-        if (ins == 1) {
+        if (ins == 1 && !selfIntersection) {
             OnPathClosed();
             return;
         }

@@ -91,6 +91,7 @@ public abstract class JoystickController : MonoBehaviour
         {
             GameController.Instance.onGameStart.RemoveListener(OnGameStart);
             GameController.Instance.onGameFinish.RemoveListener(OnGameFinish);
+            GameController.Instance.onGameContinue.RemoveListener(OnGameContinue);
         }
     }
 }

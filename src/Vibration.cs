@@ -49,7 +49,9 @@ public class Vibration : MonoBehaviour
         if (!Enabled)
             return;
 
-#if UNITY_ANDROID && !UNITY_EDITOR
+#if UNITY_IOS && !UNITY_EDITOR
+        VibrateDefault();
+#elif UNITY_ANDROID && !UNITY_EDITOR
         Handheld.Vibrate();
 #endif
     }

@@ -15,8 +15,8 @@ public abstract class GameTest
     {
         var root = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString());
         Application.persistentDataPath = Path.Combine(root, "persistent");
-        Application.dataPath = Path.Combine(root, "data");
-        var shapes = Path.Combine(Application.dataPath, "Assets", "Resources", "InitialPaths");
+        Application.dataPath = Path.Combine(root, "Assets");
+        var shapes = Path.Combine(Application.dataPath, "Resources", "InitialPaths");
         Directory.CreateDirectory(shapes);
         var repository = AppContext.BaseDirectory;
         while (!Directory.Exists(Path.Combine(repository, "Assets"))) repository = Path.GetDirectoryName(repository);

@@ -126,7 +126,7 @@ public class RoundTests : GameTest
     [Fact]
     public void SpaceSavesTheIslandAndJAndLLoadTheShapesTheLogNames()
     {
-        var shapes = Path.Combine(Application.dataPath, "Assets", "Resources", "InitialPaths");
+        var shapes = Path.Combine(Application.dataPath, "Resources", "InitialPaths");
         var output = Play(IntoGame + "press Space\nframes 2\npress Space\nframes 2\npress L\nframes 1");
         Assert.Contains("Saving path at " + Path.Combine(shapes, "3.json"), output);
         Assert.True(File.Exists(Path.Combine(shapes, "4.json")));

@@ -10,7 +10,7 @@ namespace UnityEngine
     {
         static string persistent = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "game");
 
-        public static string dataPath { get; set; } = Directory.GetCurrentDirectory();
+        public static string dataPath { get; set; } = Path.Combine(Directory.GetCurrentDirectory(), "Assets");
 
         public static string persistentDataPath
         {
@@ -29,11 +29,11 @@ namespace UnityEngine
     public static class Resources
     {
         /// <summary>
-        /// Loads Application.dataPath/Assets/Resources/path.* as a TextAsset, or null.
+        /// Loads Application.dataPath/Resources/path.* as a TextAsset, or null.
         /// </summary>
         public static Object Load(string path)
         {
-            var folder = Path.Combine(Application.dataPath, "Assets", "Resources", Path.GetDirectoryName(path));
+            var folder = Path.Combine(Application.dataPath, "Resources", Path.GetDirectoryName(path));
             var file = Directory.Exists(folder) ? Directory.GetFiles(folder, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
             return file == null ? null : new TextAsset(File.ReadAllText(file));
         }
