@@ -41,7 +41,7 @@ public class HoldJoystick : JoystickController
         var left = leftButton.isPressed || Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.A);
         var right = rightButton.isPressed || Input.GetKey(KeyCode.RightArrow) || Input.GetKey(KeyCode.D);
 
-        if((left || right)) HideInstructions();
+        if(left || right) HideInstructions();
 
         // Holding both sides cancels out, so no turn is applied.
         if(left && right)

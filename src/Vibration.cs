@@ -29,7 +29,7 @@ public class Vibration : MonoBehaviour
     public static Vibration Instance;
     public static bool Enabled
     {
-        get => (UserPreferences.GetBool("vibration_enabled", true));
+        get => UserPreferences.GetBool("vibration_enabled", true);
         set => UserPreferences.SetBool("vibration_enabled", value);
     }    
 
