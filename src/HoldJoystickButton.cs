@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class HoldJoystickButton : MonoBehaviour
 {
     public bool isPressed;
-    UnityEngine.UI.Image image;
+    Image image;
     EventTrigger trigger;
     UniqueAnimations animations;
 

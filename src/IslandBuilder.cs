@@ -317,12 +317,12 @@ public class IslandBuilder : MonoBehaviour {
 
         if (firstIntersection != null) {
             Gizmos.color = Color.green;
-            Gizmos.DrawCube(new Vector3((float)firstIntersection.point.X, 0, (float)firstIntersection.point.Y), Vector3.one * 2);
+            Gizmos.DrawCube(new Vector3(firstIntersection.point.X, 0, firstIntersection.point.Y), Vector3.one * 2);
         }
 
         if (lastIntersection != null) {
             Gizmos.color = Color.yellow;
-            Gizmos.DrawCube(new Vector3((float)lastIntersection.point.X, 0, (float)lastIntersection.point.Y), Vector3.one * 2);
+            Gizmos.DrawCube(new Vector3(lastIntersection.point.X, 0, lastIntersection.point.Y), Vector3.one * 2);
         }
     }
 }
