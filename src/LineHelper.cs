@@ -5,7 +5,7 @@ public static class LineHelper
 {
     public static bool Intersects(IntPoint a1, IntPoint a2, IntPoint b1, IntPoint b2)
     {
-        return Intersection(a1, a2, b1, b2, out var dummy);
+        return Intersection(a1, a2, b1, b2, out _);
     }
 
     /// <summary>
