@@ -184,7 +184,7 @@ public class IslandBuilder : MonoBehaviour {
         return intersection;
     }
 
-    Intersection FindIntersection(int index, bool forward, IntPoint a1, IntPoint a2, IntPoint b1, IntPoint b2) {
+    Intersection FindIntersection(int index, bool first, IntPoint a1, IntPoint a2, IntPoint b1, IntPoint b2) {
         if (LineHelper.Intersection(a1, a2, b1, b2, out var result)) {
             return new Intersection() {index = index, point = result};
         }
